@@ -22,7 +22,7 @@ namespace LinqApp
             // The query is deferred; nothing runs until the caller enumerates or counts it.
             var q =
                 from c in db.GOODS
-                where c.ID > value
+                where c.ProductId > value
                 select c;
             return q;
         }
@@ -31,7 +31,7 @@ namespace LinqApp
         {
             // Retrieve the table and sort it by ID.
             var q = from c in GetQuery(value)
-                    orderby c.ID
+                    orderby c.ProductId
                     select c;
 
             // Skip before Take turns the ordered query into one page of SQL; the orderby above
