@@ -51,7 +51,8 @@ public class SqlServer
                 h = r.ReadBytes(8);
                 if (h.Length < 8)
                     return;
-                m.Write(r.ReadBytes((h[2] << 8 | h[3]) - 8), 0, (h[2] << 8 | h[3]) - 8);
+                byte[] payload = r.ReadBytes((h[2] << 8 | h[3]) - 8);
+                m.Write(payload, 0, payload.Length);
             } while ((h[1] & 1) == 0);
             BinaryReader msg = new BinaryReader(new MemoryStream(m.ToArray()));
             BinaryWriter w = new BinaryWriter(new MemoryStream());

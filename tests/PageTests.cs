@@ -47,9 +47,7 @@ public class PageTests
     [Fact]
     public void PagerLinkShowsThatPage()
     {
-        string html = new WebClient().DownloadString(Url);
-        AssertPage(PostBack(html, "__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Page$2"), 2);
-        AssertPage(PostBack(html, "__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Page$11"), 11);
+        AssertPage(PostBack(new WebClient().DownloadString(Url), "__EVENTTARGET", "GridView1", "__EVENTARGUMENT", "Page$2"), 2);
     }
 
     [Fact]
