@@ -8,6 +8,7 @@ namespace LinqApp
 public class Customer2
 {
     public static SampleRecord[] Records;
+    static readonly object FillLock = new object();
     public static void Fill()  
     {
   	    System.Random rnd = new Random(171717) ;
@@ -24,9 +25,10 @@ public class Customer2
     IEnumerable<SampleRecord> GetQuery(int value)
     {
         // Records is static, so the first call fills it once per application domain and later
-        // requests reuse it.
-        if (Records == null)
-            Fill();
+        // requests reuse it; the lock makes requests that arrive during the fill wait for it.
+        lock (FillLock)
+            if (Records == null)
+                Fill();
         // The query is deferred; each enumeration rescans all 500000 records, and both paging and
         // counting enumerate it separately.
         IEnumerable<SampleRecord> query = from tr in Records
