@@ -3,13 +3,13 @@ using System.Web;
 namespace LinqApp
 {
 /// <summary>
-/// Score and Weight are stored in field1 and field2; Id matches the array index in Customer2.Fill.
+/// Id matches the array index in Customer2.Fill.
 /// </summary>
 public class SampleRecord
 {
     private int id = 0;
-    private int field1 = 0;
-    private int field2 = 0;
+    private int score = 0;
+    private int weight = 0;
     public int Id 
     {
         get
@@ -25,22 +25,22 @@ public class SampleRecord
     {
         get
         {
-            return field1;
+            return score;
         }
         set
         {
-            field1 = value;
+            score = value;
         }
     }
     public int Weight
     {
         get
         {
-            return field2;
+            return weight;
         }
         set
         {
-            field2 = value;
+            weight = value;
         }
     }
 }
