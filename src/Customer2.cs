@@ -13,7 +13,7 @@ public class Customer2
     {
   	    System.Random rnd = new Random(171717) ;
         Records = new SampleRecord[500000];
-        for(int i =0;i<500000;i++)
+        for(int i =0;i<Records.Length;i++)
         {
             Records[i] = new SampleRecord();
             Records[i].Id = i;
